@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ChangeCameraDes : MonoBehaviour {
+
+	public float objectMinusCameraBaseDif;
+	
+}
