@@ -1,0 +1,89 @@
+// Stand-in for the Unity engine (not Unity's code): Resources, read from the Resources folder beside the running assembly.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+	/// <summary>.txt/.json/.bytes give TextAsset, .wav AudioClip, .png Sprite; names match case-insensitively; loads are cached.</summary>
+	public static class Resources
+	{
+		static readonly string[] extensions = { ".txt", ".json", ".bytes", ".wav", ".png" };
+		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+
+		static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+
+		public static Object Load(string path)
+		{
+			if (string.IsNullOrEmpty(path)) return null;
+			string dir = Root;
+			string[] parts = path.Replace('\\', '/').Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+			for (int i = 0; i < parts.Length - 1 && dir != null; i++)
+				dir = Directory.Exists(dir) ? Directory.GetDirectories(dir).FirstOrDefault(d => Same(Path.GetFileName(d), parts[i])) : null;
+			if (dir == null || !Directory.Exists(dir) || parts.Length == 0) return null;
+			string file = Directory.GetFiles(dir)
+				.Where(f => Same(Path.GetFileNameWithoutExtension(f), parts[parts.Length - 1]) && extensions.Contains(Path.GetExtension(f).ToLowerInvariant()))
+				.OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault();
+			return file == null ? null : LoadFile(file);
+		}
+
+		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+
+		/// <summary>Every loadable file under the folder (subfolders too, sorted by path) that gives a T.</summary>
+		public static T[] LoadAll<T>(string folder) where T : Object
+		{
+			string dir = Root;
+			foreach (string part in (folder ?? "").Replace('\\', '/').Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				dir = Directory.Exists(dir) ? Directory.GetDirectories(dir).FirstOrDefault(d => Same(Path.GetFileName(d), part)) : null;
+				if (dir == null) return new T[0];
+			}
+			if (!Directory.Exists(dir)) return new T[0];
+			return Directory.GetFiles(dir, "*", SearchOption.AllDirectories)
+				.Where(f => extensions.Contains(Path.GetExtension(f).ToLowerInvariant()))
+				.OrderBy(f => f, StringComparer.Ordinal)
+				.Select(LoadFile).OfType<T>().ToArray();
+		}
+
+		internal static void ClearCache() { cache.Clear(); }
+
+		static bool Same(string a, string b) { return string.Equals(a, b, StringComparison.OrdinalIgnoreCase); }
+
+		static Object LoadFile(string file)
+		{
+			string key = Path.GetFullPath(file);
+			if (cache.TryGetValue(key, out Object cached)) return cached;
+			string name = Path.GetFileNameWithoutExtension(file);
+			Object loaded;
+			switch (Path.GetExtension(file).ToLowerInvariant())
+			{
+				case ".wav": loaded = AudioClip.FromWav(name, file); break;
+				case ".png": loaded = LoadPng(name, file); break;
+				default:
+					byte[] bytes = File.ReadAllBytes(file);
+					loaded = new TextAsset { name = name, bytes = bytes, text = File.ReadAllText(file) };
+					break;
+			}
+			cache[key] = loaded;
+			return loaded;
+		}
+
+		/// <summary>Only the IHDR size is read; the pixels stay clear.</summary>
+		static Sprite LoadPng(string name, string file)
+		{
+			byte[] b = new byte[24];
+			int w = 0, h = 0;
+			using (FileStream s = File.OpenRead(file))
+				if (s.Read(b, 0, 24) == 24)
+				{
+					w = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
+					h = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
+				}
+			Texture2D texture = new Texture2D(w, h) { name = name };
+			Sprite sprite = Sprite.Create(texture, new Rect(0, 0, w, h), new Vector2(0.5f, 0.5f));
+			sprite.name = name;
+			return sprite;
+		}
+	}
+}

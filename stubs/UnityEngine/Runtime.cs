@@ -1,0 +1,117 @@
+// Stand-in for the Unity engine (not Unity's code): Time, Input, Debug, Screen, Random, Application and the attributes.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		/// <summary>Set by EngineStandIn.RunFrame.</summary>
+		public static float deltaTime { get; internal set; }
+		/// <summary>Sum of the deltaTimes since the last Reset.</summary>
+		public static float time { get { return (float)EngineStandIn.time; } }
+		public static int frameCount { get { return EngineStandIn.frameCount; } }
+	}
+
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	/// <summary>Reports the pointer set by EngineStandIn.SetPointer, as seen at the start of the current frame.</summary>
+	public static class Input
+	{
+		static bool now, before;
+		public static Vector3 mousePosition { get; private set; }
+		public static int touchCount { get { return 0; } }
+
+		public static bool GetMouseButton(int button) { return button == 0 && now; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && now && !before; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && !now && before; }
+
+		internal static void NextFrame(Vector3 position, bool pressed)
+		{
+			before = now;
+			now = pressed;
+			mousePosition = position;
+		}
+		internal static void Clear() { now = before = false; mousePosition = Vector3.zero; }
+	}
+
+	/// <summary>Silent unless the environment variable UNITY_STANDIN_LOG=1; then writes to stderr.</summary>
+	public static class Debug
+	{
+		static void Write(string prefix, object message)
+		{
+			if (Environment.GetEnvironmentVariable("UNITY_STANDIN_LOG") == "1") Console.Error.WriteLine(prefix + message);
+		}
+		public static void Log(object message) { Write("", message); }
+		public static void LogWarning(object message) { Write("Warning: ", message); }
+		public static void LogError(object message) { Write("Error: ", message); }
+	}
+
+	/// <summary>1024x768 unless the host sets other values (Reset restores them).</summary>
+	public static class Screen
+	{
+		public static int width { get; set; } = 1024;
+		public static int height { get; set; } = 768;
+	}
+
+	public static class Random
+	{
+		static System.Random rng = new System.Random();
+		public static void InitState(int seed) { rng = new System.Random(seed); }
+		/// <summary>min inclusive, max exclusive (min when max &lt;= min).</summary>
+		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+	}
+
+	public enum SystemLanguage { Chinese, English, French, Japanese, Korean, Spanish, ChineseSimplified, ChineseTraditional, Unknown }
+
+	public static class Application
+	{
+		static SystemLanguage? languageOverride;
+
+		/// <summary>From CultureInfo.CurrentUICulture unless the host set a value (Reset clears it).</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get { return languageOverride ?? FromCulture(CultureInfo.CurrentUICulture); }
+			set { languageOverride = value; }
+		}
+		internal static void ClearOverride() { languageOverride = null; }
+
+		static SystemLanguage FromCulture(CultureInfo culture)
+		{
+			string n = culture.Name.ToLowerInvariant();
+			if (n == "zh" || n.StartsWith("zh-"))
+				return n.Contains("hant") || n.EndsWith("-tw") || n.EndsWith("-hk") || n.EndsWith("-mo")
+					? SystemLanguage.ChineseTraditional : SystemLanguage.ChineseSimplified;
+			switch (culture.TwoLetterISOLanguageName)
+			{
+				case "ja": return SystemLanguage.Japanese;
+				case "es": return SystemLanguage.Spanish;
+				case "fr": return SystemLanguage.French;
+				case "ko": return SystemLanguage.Korean;
+				default: return SystemLanguage.English;
+			}
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+	public sealed class HideInInspector : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute { }
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class RangeAttribute : Attribute
+	{
+		public readonly float min, max;
+		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+	}
+
+	/// <summary>AddComponent adds the named components first when they are missing.</summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public readonly Type[] types;
+		public RequireComponent(params Type[] types) { this.types = types; }
+	}
+}
