@@ -105,9 +105,7 @@ public class CC3ScaleBy:CCActions
 {
 	public CC3ScaleBy(float durF, Vector3 amount3)
 	{
-		// This sets the same actionType as the scale-to actions, so the runner gets no type value
-		// that tells a 3D scale-by apart.
-		actionType = 2;
+		actionType = 1;
 		amount = amount3;
 		dur = durF;
 	}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Common base of the cocoa-style data classes; it holds nothing.
+/// </summary>
+public class NSObject {
+}
