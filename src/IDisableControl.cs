@@ -1,0 +1,3 @@
+public interface IDisableControl {
+	void setEnableControl(bool ss);
+}

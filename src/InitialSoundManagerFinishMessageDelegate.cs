@@ -1,0 +1,3 @@
+public interface InitialSoundManagerFinishMessageDelegate {
+	void iniSoundManagerFinish(SoundManager_JW soundManager);
+}

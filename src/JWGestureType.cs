@@ -1,0 +1,5 @@
+public enum JWGestureType
+{
+	TAP,
+	PAN,
+}

@@ -1,0 +1,10 @@
+public enum Languge
+{
+	Chinese,
+	English,
+	Japanese,
+	Spanish,
+	French,
+	TraditionalChinese,
+	Korean,
+}

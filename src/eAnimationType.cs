@@ -1,0 +1,10 @@
+public enum eAnimationType
+{
+	BoneAnimation,
+	MoveTo,
+	MoveBy,
+	RotateTo,
+	RotateBy,
+	ScaleTo,
+	ScaleBy,
+}

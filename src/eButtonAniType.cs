@@ -1,0 +1,6 @@
+public enum eButtonAniType
+{
+	Normal,
+	BoradButton,
+	DButton,
+}

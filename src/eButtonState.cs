@@ -1,0 +1,5 @@
+public enum eButtonState
+{
+	Normal,
+	highlight,
+}

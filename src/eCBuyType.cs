@@ -1,0 +1,6 @@
+/// <summary>
+/// Cast from the number in character.txt; no value has a name.
+/// </summary>
+public enum eCBuyType
+{
+}
