@@ -6,7 +6,7 @@ using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
 	const float Frame = 1f / 60;
 
@@ -33,7 +33,11 @@ static class Program
 		return go.AddComponent<Button3D>();
 	}
 
-	static void Main()
+	/// <summary>
+	/// The scene as the Unity scene holds it, fields set on inactive objects and then activated;
+	/// the tests build it too.
+	/// </summary>
+	public static CrystalHitScene buildScene()
 	{
 		GameObject root = new GameObject("Game");
 		root.SetActive(false);
@@ -51,7 +55,7 @@ static class Program
 		make("UserInteraction", root.transform, Vector3.zero).AddComponent<UserInteractionHandler>();
 		GameObject startGo = make("Start", root.transform, Vector3.zero);
 		HGIEGRJSOFGH start = startGo.AddComponent<HGIEGRJSOFGH>();
-		RemoteJSONHelper remote = startGo.AddComponent<RemoteJSONHelper>();
+		startGo.AddComponent<RemoteJSONHelper>();
 
 		scene.darkBG = make("DarkBG", root.transform, Vector3.zero);
 		scene.gameOverUi = make("GameOverUI", root.transform, Vector3.zero);
@@ -113,13 +117,20 @@ static class Program
 			{
 				select.goldLock = make("GoldLock", cardGo.transform, new Vector3(-0.6f, 0, 0));
 				Animation lockAnimation = select.goldLock.AddComponent<Animation>();
-				lockAnimation.AddClip(new AnimationClip { name = "lockstay", length = 1 }, "lockstay");
+				lockAnimation.AddClip(new AnimationClip { name = "lockstay", length = 1, wrapMode = WrapMode.Loop }, "lockstay");
 				lockAnimation.AddClip(new AnimationClip { name = "lockopen", length = 0.5f }, "lockopen");
 			}
 			chapters.chapterSelects.Add(cardGo);
 		}
 
 		root.SetActive(true);
+		return scene;
+	}
+
+	static void Main()
+	{
+		CrystalHitScene scene = buildScene();
+		RemoteJSONHelper remote = HGIEGRJSOFGH.getInstance().GetComponent<RemoteJSONHelper>();
 		run(2);
 		if (remote.adsConf != null)
 		{
