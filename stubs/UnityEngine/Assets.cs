@@ -79,7 +79,6 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 
 		public float length { get { return clip is null ? 0f : clip.length; } }
-		public float normalizedTime { get { return length > 0 ? time / length : 0f; } set { time = value * length; } }
 
 		/// <summary>Loop/PingPong wrap; otherwise the state stops at its end (time held at length, or at 0 backwards).</summary>
 		internal void Advance(float dt)
@@ -137,16 +136,13 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh mesh;
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
 	}
 
 	/// <summary>Arrays are copied in and out, as in Unity.</summary>
 	public class Mesh : Object
 	{
 		Color[] colorArray = new Color[0];
-		Vector3[] vertexArray = new Vector3[0];
 
 		public Color[] colors { get { return (Color[])colorArray.Clone(); } set { colorArray = value == null ? new Color[0] : (Color[])value.Clone(); } }
-		public Vector3[] vertices { get { return (Vector3[])vertexArray.Clone(); } set { vertexArray = value == null ? new Vector3[0] : (Vector3[])value.Clone(); } }
 	}
 }

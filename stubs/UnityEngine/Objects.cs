@@ -84,9 +84,6 @@ namespace UnityEngine
 		{
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
 				throw new ArgumentException("cannot add a component of type " + type);
-			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in req.types)
-					if (GetComponent(t) is null) AddComponent(t);
 			Component c = Attach(type);
 			if (activeInHierarchy) Lifecycle.Enable(c);
 			return c;
@@ -192,7 +189,6 @@ namespace UnityEngine
 			co.Step();
 			return co;
 		}
-		public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
 		public void StopAllCoroutines() { foreach (Coroutine co in routines.ToArray()) co.Stop(); }
 	}
 

@@ -20,7 +20,6 @@ namespace UnityEngine
 	{
 		static bool now, before;
 		public static Vector3 mousePosition { get; private set; }
-		public static int touchCount { get { return 0; } }
 
 		public static bool GetMouseButton(int button) { return button == 0 && now; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && now && !before; }
@@ -57,7 +56,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random();
-		public static void InitState(int seed) { rng = new System.Random(seed); }
 		/// <summary>min inclusive, max exclusive (min when max &lt;= min).</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
@@ -98,20 +96,9 @@ namespace UnityEngine
 	public sealed class HideInInspector : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute
 	{
 		public readonly float min, max;
 		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
-	}
-
-	/// <summary>AddComponent adds the named components first when they are missing.</summary>
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public readonly Type[] types;
-		public RequireComponent(params Type[] types) { this.types = types; }
 	}
 }

@@ -1,13 +1,9 @@
 // Stand-in for the Unity engine (not Unity's code): the UI components the game touches and one event type.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine.UI
 {
 	public class Graphic : Behaviour
 	{
 		public Color color = Color.white;
-		public bool raycastTarget = true;
 	}
 
 	public class Image : Graphic
@@ -22,18 +18,11 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 }
 
+// eConfigButtonType.cs names this namespace and uses nothing in it.
 namespace UnityEngine.Events
 {
-	public class UnityEvent
-	{
-		readonly List<Action> listeners = new List<Action>();
-		public void AddListener(Action call) { listeners.Add(call); }
-		public void RemoveListener(Action call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
-		public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
-	}
+	public class UnityEvent { }
 }
