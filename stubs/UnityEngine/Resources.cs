@@ -16,12 +16,9 @@ namespace UnityEngine
 
 		public static Object Load(string path)
 		{
-			if (string.IsNullOrEmpty(path)) return null;
-			string dir = Root;
-			string[] parts = path.Replace('\\', '/').Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-			for (int i = 0; i < parts.Length - 1 && dir != null; i++)
-				dir = Directory.Exists(dir) ? Directory.GetDirectories(dir).FirstOrDefault(d => Same(Path.GetFileName(d), parts[i])) : null;
-			if (dir == null || !Directory.Exists(dir) || parts.Length == 0) return null;
+			string[] parts = Parts(path);
+			string dir = parts.Length == 0 ? null : Folder(parts.Take(parts.Length - 1));
+			if (dir == null) return null;
 			string file = Directory.GetFiles(dir)
 				.Where(f => Same(Path.GetFileNameWithoutExtension(f), parts[parts.Length - 1]) && extensions.Contains(Path.GetExtension(f).ToLowerInvariant()))
 				.OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault();
@@ -33,17 +30,30 @@ namespace UnityEngine
 		/// <summary>Every loadable file under the folder (subfolders too, sorted by path) that gives a T.</summary>
 		public static T[] LoadAll<T>(string folder) where T : Object
 		{
-			string dir = Root;
-			foreach (string part in (folder ?? "").Replace('\\', '/').Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-			{
-				dir = Directory.Exists(dir) ? Directory.GetDirectories(dir).FirstOrDefault(d => Same(Path.GetFileName(d), part)) : null;
-				if (dir == null) return new T[0];
-			}
-			if (!Directory.Exists(dir)) return new T[0];
+			string dir = Folder(Parts(folder));
+			if (dir == null) return new T[0];
 			return Directory.GetFiles(dir, "*", SearchOption.AllDirectories)
 				.Where(f => extensions.Contains(Path.GetExtension(f).ToLowerInvariant()))
 				.OrderBy(f => f, StringComparer.Ordinal)
 				.Select(LoadFile).OfType<T>().ToArray();
+		}
+
+		static string[] Parts(string path)
+		{
+			return (path ?? "").Replace('\\', '/').Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+		}
+
+		/// <summary>The existing folder under Resources that the names lead to (matched case-insensitively), or null.</summary>
+		static string Folder(IEnumerable<string> names)
+		{
+			string dir = Root;
+			foreach (string name in names)
+			{
+				if (!Directory.Exists(dir)) return null;
+				dir = Directory.GetDirectories(dir).FirstOrDefault(d => Same(Path.GetFileName(d), name));
+				if (dir == null) return null;
+			}
+			return Directory.Exists(dir) ? dir : null;
 		}
 
 		internal static void ClearCache() { cache.Clear(); }

@@ -45,6 +45,7 @@ public class LevelTests : GameTest
 
 	private static RiverLog riverLog(CrystalHitScene scene, bool willSink)
 	{
+		scene.currentRoadStride = new GameObject("road").AddComponent<RoadStride>();
 		GameObject go = inactive("log");
 		go.transform.localEulerAngles = new Vector3(0, 0, 30);
 		RiverLog log = go.AddComponent<RiverLog>();
@@ -60,7 +61,6 @@ public class LevelTests : GameTest
 	public void RiverLogTurnsBobsSinksAndRestarts()
 	{
 		CrystalHitScene scene = startGame();
-		scene.currentRoadStride = new GameObject("road").AddComponent<RoadStride>();
 		RiverLog log = riverLog(scene, true);
 		frames(0.4f);
 		Assert.Same(log, scene.currentRoadStride.refreshLevelDeles[0]);
@@ -85,7 +85,6 @@ public class LevelTests : GameTest
 	public void FloatingLogIgnoresSinkAndPlaysTheRiver()
 	{
 		CrystalHitScene scene = startGame();
-		scene.currentRoadStride = new GameObject("road").AddComponent<RoadStride>();
 		RiverLog log = riverLog(scene, false);
 		frames(0.6f);
 		log.sink();
