@@ -18,6 +18,8 @@ public class UserInteractionHandler : MonoBehaviour {
 	private Vector2 startPos;
 	private Vector2 lastPos;
 	private Vector2 lastVelocity;
+	// Set once the pointer has moved more than 10 pixels from the press: the touch is a pan.
+	private bool panning;
 
 	private static UserInteractionHandler INSTANCE = null;
 
@@ -56,6 +58,7 @@ public class UserInteractionHandler : MonoBehaviour {
 		if (down) {
 			startPos = lastPos = pos;
 			lastVelocity = Vector2.zero;
+			panning = false;
 			dispatch(JWGestureType.TAP, d => d.delegateTappedDownWithHits(hits));
 			return;
 		}
@@ -64,9 +67,12 @@ public class UserInteractionHandler : MonoBehaviour {
 			lastVelocity = (pos - lastPos) / Time.deltaTime;
 		}
 		lastPos = pos;
+		panning = panning || Vector2.Distance(pos, startPos) > 10;
 		dispatch(JWGestureType.PAN, d => d.delegatePaned(pos, pos - startPos, lastVelocity, up ? TouchPhase.Ended : TouchPhase.Moved, hits));
 		if (up) {
-			dispatch(JWGestureType.TAP, d => d.delegateTappedUpWithHits(hits));
+			// A pan's release hits nothing, so a pressed button springs back without firing.
+			RaycastHit[] upHits = panning ? new RaycastHit[0] : hits;
+			dispatch(JWGestureType.TAP, d => d.delegateTappedUpWithHits(upHits));
 		}
 	}
 

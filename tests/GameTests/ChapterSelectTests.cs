@@ -45,6 +45,12 @@ public class ChapterSelectTests : GameTest
 		Assert.False(chapters.chapterSelects[3].GetComponent<Button3D>().isFunctional);
 		Assert.True(chapters.chapterSelects[1].GetComponent<Button3D>().isFunctional);
 
+		// A short swipe that starts and ends on a card is a pan: it opens nothing.
+		drag(512, 530, 384);
+		frames(3);
+		Assert.False(chapters.buyCharaContainer.activeSelf);
+		Assert.InRange(camera.localPosition.z, -10.5f, -9.5f);
+
 		drag(512, 592, 600);
 		frames(3);
 		Assert.Equal(1, scene.currentChapIND);
