@@ -212,7 +212,7 @@ public class CCNode : MonoBehaviour {
 			transform.localEulerAngles = from + a * 360 * e;
 			break;
 		case 4:
-			transform.localEulerAngles = from + (a - from) * e;
+			transform.localEulerAngles = from + new Vector3(Mathf.DeltaAngle(from.x, a.x), Mathf.DeltaAngle(from.y, a.y), Mathf.DeltaAngle(from.z, a.z)) * e;
 			break;
 		case 10:
 			opacity = from.x + (a.x - from.x) * e;

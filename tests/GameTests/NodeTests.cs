@@ -139,6 +139,13 @@ public class NodeTests : GameTest
 		animation.Play("walk");
 		frames(Frame);
 		Assert.Equal((0f, false), (animation["walk"].time, animation.IsPlaying("walk")));
+
+		// Rotate-to turns the short way: from -10 to 20 it passes 5, not 185.
+		CC3Node dial = node("dial");
+		dial.rotation = new Vector3(0, -10, 0);
+		dial.runAction(CC3RotateTo.actionWithDuration_rotateTo(0.5f, new Vector3(0, 20, 0)));
+		frames(0.25f);
+		Assert.Equal(5, dial.rotation.y, 1);
 	}
 
 	[Fact]
