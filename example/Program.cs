@@ -39,6 +39,9 @@ public static class Program
 	/// </summary>
 	public static CrystalHitScene buildScene()
 	{
+		// The tables are written with '.' decimals: the scripts run under the invariant number culture,
+		// while the system language still follows the UI culture.
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		GameObject root = new GameObject("Game");
 		root.SetActive(false);
 

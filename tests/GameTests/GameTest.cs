@@ -18,7 +18,7 @@ public abstract class GameTest
 	protected GameTest()
 	{
 		EngineStandIn.Reset();
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.InvariantCulture;
 		Application.systemLanguage = SystemLanguage.English;
 		ZENNEMEXGameModel.getInstance().forceKeyVersion = null;
 		Environment.SetEnvironmentVariable("WWW_REDIRECT", "https://config.example=http://127.0.0.1:9");

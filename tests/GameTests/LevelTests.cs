@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -150,7 +151,13 @@ public class LevelTests : GameTest
 	[Fact]
 	public void MessagesAreTranslatedInTheSystemLanguage()
 	{
+		// On a French system the host still reads the tables' '.' decimals, and the texts are French.
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
+		EngineStandIn.Reset();
 		startGame();
+		Assert.Equal(0.8f, Config.getInstance().charaInfos[1].discount);
+		Assert.Equal("Chapitre 1", text(chapters.chapterSelects[0].GetComponent<CharpterSelect>().charTitle));
+		Application.systemLanguage = SystemLanguage.English;
 		HGIEGRJSOFGH.getInstance().showMessage("unlockcharacter");
 		Assert.True(HGIEGRJSOFGH.getInstance().message.gameObject.activeSelf);
 		Assert.Equal("New character unlocked!", HGIEGRJSOFGH.getInstance().message.text);
