@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; } = "";
-		public byte[] bytes { get; internal set; } = new byte[0];
 	}
 
 	/// <summary>Pixels start clear (0,0,0,0); nothing is decoded or drawn.</summary>
@@ -21,7 +20,6 @@ namespace UnityEngine
 		public int height { get; }
 		Color[] Pixels { get { return pixels ?? (pixels = new Color[width * height]); } }
 
-		public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
 			if (x < 0 || y < 0 || blockWidth < 0 || blockHeight < 0 || x + blockWidth > width || y + blockHeight > height)
@@ -45,12 +43,10 @@ namespace UnityEngine
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 		public Rect textureRect { get; private set; }
-		/// <summary>In pixels from the rect's bottom-left.</summary>
-		public Vector2 pivot { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect, textureRect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height) };
+			return new Sprite { texture = texture, rect = rect, textureRect = rect };
 		}
 	}
 
@@ -60,7 +56,7 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum WrapMode { Default, Loop }
 
 	public class AnimationClip : Object
 	{
@@ -80,42 +76,33 @@ namespace UnityEngine
 
 		public float length { get { return clip is null ? 0f : clip.length; } }
 
-		/// <summary>Loop/PingPong wrap; otherwise the state stops at its end (time held at length, or at 0 backwards).</summary>
+		/// <summary>Loop wraps; otherwise the state stops at its end (time held at length, or at 0 backwards).</summary>
 		internal void Advance(float dt)
 		{
 			time += dt * speed;
-			if ((wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong) && length > 0)
+			if (wrapMode == WrapMode.Loop && length > 0)
 			{
 				time %= length;
 				if (time < 0) time += length;
 			}
-			else if (speed > 0 && time >= length) { time = length; enabled = wrapMode == WrapMode.ClampForever; }
-			else if (speed < 0 && time <= 0) { time = 0; enabled = wrapMode == WrapMode.ClampForever; }
+			else if (speed > 0 && time >= length) { time = length; enabled = false; }
+			else if (speed < 0 && time <= 0) { time = 0; enabled = false; }
 		}
 	}
 
 	public class Animation : Behaviour
 	{
 		readonly List<AnimationState> states = new List<AnimationState>();
-		/// <summary>The default clip for Play().</summary>
-		public AnimationClip clip;
 
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
-		public bool isPlaying { get { return states.Exists(s => s.enabled); } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
 		public void AddClip(AnimationClip newClip, string newName)
 		{
 			states.RemoveAll(s => s.name == newName);
 			states.Add(new AnimationState { name = newName, clip = newClip, wrapMode = newClip is null ? WrapMode.Default : newClip.wrapMode });
-			if (clip is null) clip = newClip;
 		}
 
-		public bool Play()
-		{
-			if (!(clip is null)) foreach (AnimationState s in states) if (ReferenceEquals(s.clip, clip)) return Play(s.name);
-			return states.Count > 0 && Play(states[0].name);
-		}
 		/// <summary>Stops the other states; keeps this state's time unless it already ran to its end.</summary>
 		public bool Play(string name)
 		{
@@ -128,7 +115,6 @@ namespace UnityEngine
 		}
 		/// <summary>Stops and rewinds.</summary>
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
-		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
 
 		internal void Advance(float dt) { foreach (AnimationState s in states.ToArray()) if (s.enabled) s.Advance(dt); }
 	}

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5f;
-		public bool orthographic = true;
 
 		public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
 
@@ -24,7 +23,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Orthographic projection only (the orthographic flag is not consulted).</summary>
+		/// <summary>Orthographic projection only.</summary>
 		public Ray ScreenPointToRay(Vector3 screen)
 		{
 			Quaternion rot = transform.rotation;
@@ -39,7 +38,7 @@ namespace UnityEngine
 		Vector3 dir;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
 		public Vector3 origin { get; set; }
-		public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
+		public Vector3 direction { get { return dir; } }
 		public Vector3 GetPoint(float distance) { return origin + dir * distance; }
 	}
 
@@ -48,13 +47,9 @@ namespace UnityEngine
 		public Collider collider { get; set; }
 		public Vector3 point { get; set; }
 		public float distance { get; set; }
-		public Transform transform { get { return collider?.transform; } }
 	}
 
-	public class Collider : Component
-	{
-		public bool enabled { get; set; } = true;
-	}
+	public class Collider : Component { }
 
 	public class BoxCollider : Collider
 	{
@@ -66,7 +61,7 @@ namespace UnityEngine
 	{
 		public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity); }
 
-		/// <summary>Each enabled BoxCollider on an active object, hit from outside, sorted by distance.</summary>
+		/// <summary>Each BoxCollider on an active object, hit from outside, sorted by distance.</summary>
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
 		{
 			List<RaycastHit> hits = new List<RaycastHit>();
@@ -75,7 +70,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.components)
 				{
-					if (!(c is BoxCollider box) || !box.enabled) continue;
+					if (!(c is BoxCollider box)) continue;
 					Transform t = go.transform;
 					Vector3 scale = t.lossyScale;
 					if (scale.x == 0 || scale.y == 0 || scale.z == 0) continue;

@@ -60,7 +60,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Forgets every object (calling none of their methods; old references then compare equal to null),
 		/// pending destroys, coroutines, pointer, time, in-memory PlayerPrefs (the file is not read again),
-		/// the Resources cache, the language override and the screen size.
+		/// the Resources cache and the language override.
 		/// </summary>
 		public static void Reset()
 		{
@@ -81,8 +81,6 @@ namespace UnityEngine
 			PlayerPrefs.Forget();
 			Resources.ClearCache();
 			Application.ClearOverride();
-			Screen.width = 1024;
-			Screen.height = 768;
 		}
 
 		internal static void QueueDestroy(Object o) { if (!o.destroyed && !pendingDestroys.Contains(o)) pendingDestroys.Add(o); }
@@ -112,12 +110,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Understands: null (next frame), WaitForSeconds (game time), CustomYieldInstruction such as WWW,
-	/// a Coroutine (until it ends) and a nested IEnumerator (run in place). Anything else waits a frame.
+	/// Understands: null (next frame), WaitForSeconds (game time) and CustomYieldInstruction such as WWW.
+	/// Anything else waits a frame.
 	/// </summary>
 	public sealed class Coroutine : YieldInstruction
 	{
-		readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		readonly IEnumerator routine;
 		readonly MonoBehaviour owner;
 		internal readonly int startFrame;
 		internal bool done;
@@ -126,7 +124,7 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			stack.Push(routine);
+			this.routine = routine;
 			startFrame = EngineStandIn.frameCount;
 		}
 
@@ -140,30 +138,18 @@ namespace UnityEngine
 		{
 			if (done || (waiting != null && waiting())) return;
 			waiting = null;
-			while (!done)
+			bool more;
+			try { more = routine.MoveNext(); }
+			catch { Stop(); throw; }
+			if (done) return;
+			if (!more) { Stop(); return; }
+			object yielded = routine.Current;
+			if (yielded is WaitForSeconds wait)
 			{
-				IEnumerator top = stack.Peek();
-				bool more;
-				try { more = top.MoveNext(); }
-				catch { Stop(); throw; }
-				if (done) return;
-				if (!more)
-				{
-					stack.Pop();
-					if (stack.Count == 0) Stop();
-					continue;
-				}
-				object yielded = top.Current;
-				if (yielded is IEnumerator inner) { stack.Push(inner); continue; }
-				if (yielded is WaitForSeconds wait)
-				{
-					double until = EngineStandIn.time + wait.seconds - 1e-5;
-					waiting = () => EngineStandIn.time < until;
-				}
-				else if (yielded is CustomYieldInstruction custom) waiting = () => custom.keepWaiting;
-				else if (yielded is Coroutine other) waiting = () => !other.done;
-				return;
+				double until = EngineStandIn.time + wait.seconds - 1e-5;
+				waiting = () => EngineStandIn.time < until;
 			}
+			else if (yielded is CustomYieldInstruction custom) waiting = () => custom.keepWaiting;
 		}
 	}
 }

@@ -34,7 +34,6 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 	}
 
 	public sealed class GameObject : Object
@@ -43,7 +42,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		bool selfActive = true;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -52,7 +50,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return selfActive; } }
 		public bool activeInHierarchy
 		{
@@ -89,11 +86,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
 		public T GetComponent<T>()
 		{
 			foreach (Component c in components) if (c is T t) return t;
@@ -144,7 +136,6 @@ namespace UnityEngine
 		}
 		internal virtual bool isOn { get { return true; } }
 
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
@@ -211,8 +202,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = Find(c.GetType(), method);
 			if (m == null) return;
-			object result = m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null);
-			if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
+			m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null);
 		}
 
 		/// <summary>Awake once, then OnEnable if the component is on and not yet enabled.</summary>

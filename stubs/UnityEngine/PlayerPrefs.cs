@@ -53,8 +53,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { EnsureLoaded(); return strings.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static bool HasKey(string key) { EnsureLoaded(); return ints.ContainsKey(key) || strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { EnsureLoaded(); ints.Remove(key); strings.Remove(key); }
-		public static void DeleteAll() { EnsureLoaded(); ints.Clear(); strings.Clear(); }
 
 		public static void Save()
 		{

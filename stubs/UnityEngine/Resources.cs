@@ -6,10 +6,10 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>.txt/.json/.bytes give TextAsset, .wav AudioClip, .png Sprite; names match case-insensitively; loads are cached.</summary>
+	/// <summary>.txt gives TextAsset, .wav AudioClip, .png Sprite; names match case-insensitively; loads are cached.</summary>
 	public static class Resources
 	{
-		static readonly string[] extensions = { ".txt", ".json", ".bytes", ".wav", ".png" };
+		static readonly string[] extensions = { ".txt", ".wav", ".png" };
 		static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
 		static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
@@ -71,8 +71,7 @@ namespace UnityEngine
 				case ".wav": loaded = AudioClip.FromWav(name, file); break;
 				case ".png": loaded = LoadPng(name, file); break;
 				default:
-					byte[] bytes = File.ReadAllBytes(file);
-					loaded = new TextAsset { name = name, bytes = bytes, text = File.ReadAllText(file) };
+					loaded = new TextAsset { name = name, text = File.ReadAllText(file) };
 					break;
 			}
 			cache[key] = loaded;

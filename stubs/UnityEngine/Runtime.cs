@@ -10,7 +10,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		/// <summary>Sum of the deltaTimes since the last Reset.</summary>
 		public static float time { get { return (float)EngineStandIn.time; } }
-		public static int frameCount { get { return EngineStandIn.frameCount; } }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -34,23 +33,23 @@ namespace UnityEngine
 		internal static void Clear() { now = before = false; mousePosition = Vector3.zero; }
 	}
 
-	/// <summary>Silent unless the environment variable UNITY_STANDIN_LOG=1; then writes to stderr.</summary>
+	/// <summary>Writes to stderr.</summary>
 	public static class Debug
 	{
 		static void Write(string prefix, object message)
 		{
-			if (Environment.GetEnvironmentVariable("UNITY_STANDIN_LOG") == "1") Console.Error.WriteLine(prefix + message);
+			Console.Error.WriteLine(prefix + message);
 		}
 		public static void Log(object message) { Write("", message); }
 		public static void LogWarning(object message) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 	}
 
-	/// <summary>1024x768 unless the host sets other values (Reset restores them).</summary>
+	/// <summary>1024x768.</summary>
 	public static class Screen
 	{
-		public static int width { get; set; } = 1024;
-		public static int height { get; set; } = 768;
+		public static int width { get { return 1024; } }
+		public static int height { get { return 768; } }
 	}
 
 	public static class Random
@@ -58,7 +57,6 @@ namespace UnityEngine
 		static System.Random rng = new System.Random();
 		/// <summary>min inclusive, max exclusive (min when max &lt;= min).</summary>
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 
 	public enum SystemLanguage { Chinese, English, French, Japanese, Korean, Spanish, ChineseSimplified, ChineseTraditional, Unknown }

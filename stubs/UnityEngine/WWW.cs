@@ -8,28 +8,23 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// Starts the GET at once (shared HttpClient, 5 s timeout) after applying WWW_REDIRECT
-	/// ("from=to", several pairs separated by ';', the first matching prefix wins).
-	/// A coroutine that yields it resumes on the first frame after isDone.
+	/// ("from=to": a URL that starts with from starts with to instead).
+	/// A coroutine that yields it resumes on the first frame after the request is done.
 	/// </summary>
 	public class WWW : CustomYieldInstruction
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 		volatile bool done;
 		string body = "", failure;
-		byte[] data = new byte[0];
 
 		public WWW(string url)
 		{
-			this.url = url;
 			string target = Redirect(url);
 			Task.Run(() => Fetch(target));
 		}
 
-		public string url { get; }
-		public bool isDone { get { return done; } }
 		/// <summary>The body; "" until done and on error.</summary>
 		public string text { get { return done && failure == null ? body : ""; } }
-		public byte[] bytes { get { return done && failure == null ? data : new byte[0]; } }
 		/// <summary>null on success (and while running); a message on failure or a non-2xx status.</summary>
 		public string error { get { return done ? failure : null; } }
 		public override bool keepWaiting { get { return !done; } }
@@ -42,10 +37,7 @@ namespace UnityEngine
 				{
 					byte[] received = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 					if (response.IsSuccessStatusCode)
-					{
-						data = received;
 						body = Encoding.UTF8.GetString(received).TrimStart('\uFEFF');
-					}
 					else failure = (int)response.StatusCode + " " + response.ReasonPhrase;
 				}
 			}
@@ -57,14 +49,10 @@ namespace UnityEngine
 		{
 			string setting = Environment.GetEnvironmentVariable("WWW_REDIRECT");
 			if (string.IsNullOrEmpty(setting) || url == null) return url;
-			foreach (string pair in setting.Split(';'))
-			{
-				int eq = pair.IndexOf('=');
-				if (eq <= 0) continue;
-				string from = pair.Substring(0, eq).Trim(), to = pair.Substring(eq + 1).Trim();
-				if (url.StartsWith(from, StringComparison.Ordinal)) return to + url.Substring(from.Length);
-			}
-			return url;
+			int eq = setting.IndexOf('=');
+			if (eq <= 0) return url;
+			string from = setting.Substring(0, eq).Trim(), to = setting.Substring(eq + 1).Trim();
+			return url.StartsWith(from, StringComparison.Ordinal) ? to + url.Substring(from.Length) : url;
 		}
 	}
 }
