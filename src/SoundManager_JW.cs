@@ -45,7 +45,7 @@ public class SoundManager_JW : MonoBehaviour
 	//预先加载资源
 	public void preloadResources(){
 		
-		List<BeanSound> soundConfig=Config.getInstance().sounds.data.ConvertAll(s => (BeanSound)s);
+		NSMutableArray soundConfig=Config.getInstance().sounds;
 		foreach(BeanSound mc in soundConfig){
 			//获得声音文件的名字（去掉后缀名）
 			NSMutableArray sep = mc.file.componentsSeparatedByString(".");
