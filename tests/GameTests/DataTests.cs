@@ -15,6 +15,21 @@ public class DataTests : GameTest
 		public void tableInitialFinish(Config config) { calls++; }
 	}
 
+	/// <summary>
+	/// The weighted pick's input: a dictionary a pair, keyed by the weight, holding the item.
+	/// </summary>
+	private static NSMutableArray weighted(params (int weight, string item)[] pairs)
+	{
+		NSMutableArray weights = NSMutableArray.alloc().init();
+		foreach ((int weight, string item) in pairs)
+		{
+			NSMutableDictionary dic = NSMutableDictionary.alloc().init();
+			dic.setObject_forKey(item, NSNumber.numberWithInt(weight));
+			weights.addObject(dic);
+		}
+		return weights;
+	}
+
 	[Fact]
 	public void ConfigReadsEveryTableAndTranslates()
 	{
@@ -116,7 +131,7 @@ public class DataTests : GameTest
 		Assert.Equal("C76", ZENNEMEXUtils.getChosenCharacter());
 		Assert.Equal("C76", model.getStringData(ZENNEMEXGameModel.kChosenCharacterNameKey));
 		Assert.Equal((8, 12, 16, 20, 8), (ZENNEMEXUtils.getEnergyNumFromLevel(1), ZENNEMEXUtils.getEnergyNumFromLevel(2), ZENNEMEXUtils.getEnergyNumFromLevel(3), ZENNEMEXUtils.getEnergyNumFromLevel(4), ZENNEMEXUtils.getEnergyNumFromLevel(7)));
-		Assert.Equal(9, ((NSNumber)ZENNEMEXUtils.caculateWeight_ArrayOfWeightDataSingleDicPairs(Config.getInstance().getWeightPairArray("4:9,0:8"))).intValue());
+		Assert.Equal("gem", ZENNEMEXUtils.caculateWeight_ArrayOfWeightDataSingleDicPairs(weighted((0, "never"), (3, "gem"))));
 		Assert.Equal(90, ZENNEMEXUtils.caculateAngleFromVector(new Vector2(2, 0)), 1);
 		Assert.Equal(180, ZENNEMEXUtils.caculateAngleFromVector(new Vector2(0, -1)), 1);
 		Vector2 turned = ZENNEMEXUtils.roatatX_Y_byAngle(0, 1, 90);
@@ -154,7 +169,7 @@ public class DataTests : GameTest
 	[Fact]
 	public void UtilsEdgeCases()
 	{
-		Assert.Null(ZENNEMEXUtils.caculateWeight_ArrayOfWeightDataSingleDicPairs(Config.getInstance().getWeightPairArray("0:1,0:2")));
+		Assert.Null(ZENNEMEXUtils.caculateWeight_ArrayOfWeightDataSingleDicPairs(weighted((0, "never"), (0, "none"))));
 		Assert.Equal(0, ZENNEMEXUtils.caculateAngleFromVector(Vector2.zero));
 		Assert.Equal(0, ZENNEMEXUtils.getNumberPNG_fromResNamePrefix(0, "digits/n").children.GetChild(0).childCount);
 		Assert.Equal(0, ZENNEMEXUtils.getNewChapid());
