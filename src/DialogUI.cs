@@ -19,6 +19,7 @@ public class DialogUI : CC3Node {
 	public void showWord(FingerNPC npcss){
 
 		npc = npcss;
+		wordIndex = 0;
 		
 		gameObject.SetActive(true);
 

@@ -42,6 +42,9 @@ public class LevelTests : GameTest
 		Assert.False(go.activeSelf);
 		Assert.Same(npc.transform, go.transform.parent);
 		Assert.True(walk.IsPlaying("walk"));
+		// A second dialog starts again from the first saying.
+		dialog.showWord(npc);
+		Assert.Equal((true, "Hello!"), (go.activeSelf, text(dialog.content)));
 	}
 
 	private static RiverLog riverLog(CrystalHitScene scene, bool willSink)
