@@ -156,6 +156,9 @@ public class SoundManager_JW : MonoBehaviour
 		bsd = (BeanSound)Config.getInstance().soundsNameDic.objectForKey(name_L);
 		if(bsd==null)
 			return;
+		// Only the same track resumes where it stopped; another one starts from its beginning.
+		if(!name_L.isEqualToString(bgMusicName))
+			tempTime=0;
 		bgMusicName=name_L;
 		//用另外一个audiosource来播放背景音乐，防止被其他声音打断
 		musicSource.Stop();

@@ -45,6 +45,10 @@ public class SoundTests : GameTest
 		sound.playBgMusic("lavariver");
 		Assert.True(music.isPlaying);
 		Assert.InRange(music.time, 0.45f, 0.55f);
+		// Another track starts from its own beginning.
+		sound.stopBgMusic();
+		sound.playBgMusic("river");
+		Assert.Equal(0, music.time);
 	}
 
 	[Fact]
