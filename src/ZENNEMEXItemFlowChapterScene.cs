@@ -344,7 +344,7 @@ public class ZENNEMEXItemFlowChapterScene : CC3Node, IDisableControl, IProtocolO
 		cs = this.chapterSelects [index].GetComponent<CharpterSelect> ();
 		chapAbove.sprite = HGIEGRJSOFGH.getInstance ().spriteSheetsDic [cs.bgName];
 
-		chapAbove.color = new Color (1, 1, 1, offsetProg);
+		chapAbove.color = new Color (1, 1, 1, Mathf.Abs (offsetProg));
 	}
 
 	int getIndexFromCamraLocation ()

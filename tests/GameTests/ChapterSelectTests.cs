@@ -60,6 +60,12 @@ public class ChapterSelectTests : GameTest
 		Assert.Equal("2/45", text(second.stars));
 		Assert.Equal("pageshift", oneShots.lastOneShot.name);
 		Assert.Equal("chapterbg1", scene.backDropBelow.GetComponent<Image>().sprite.name);
+		// Scrolled part way back, the previous chapter's backdrop fades in above.
+		camera.localPosition = new Vector3(camera.localPosition.x, camera.localPosition.y, -4);
+		frames(Frame);
+		Image above = scene.backDropAbove.GetComponent<Image>();
+		Assert.Equal("chapterbg0", above.sprite.name);
+		Assert.InRange(above.color.a, 0.3f, 0.5f);
 
 		chapters.lockToOneChapter(0);
 		drag(512, 312, 600);
