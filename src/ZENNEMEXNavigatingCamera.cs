@@ -56,6 +56,7 @@ public class ZENNEMEXNavigatingCamera :CC3Node
 	void Awake(){
 		desCameraDirection = this.gameObject.transform.localEulerAngles;
 		desCameraLocation = location;
+		desUniformScale = uniformScale;
 	}
 	
 	

@@ -248,6 +248,9 @@ public class NodeTests : GameTest
 		camera.desCameraDirectionSpeedFactor = 3;
 		camera.desUniformScaleSpeedFactor = 3;
 		go.SetActive(true);
+		// With no target set it stays where it is.
+		frames(Frame);
+		Assert.Equal(5, camera.uniformScale);
 		camera.desCameraLocation = new Vector3(2, 0, -10);
 		camera.desCameraDirection = new Vector3(0, 60, 0);
 		camera.desUniformScale = 8;
