@@ -57,7 +57,7 @@ public static class Program
 		make("SoundManager", root.transform, Vector3.zero).AddComponent<SoundManager_JW>();
 		make("UserInteraction", root.transform, Vector3.zero).AddComponent<UserInteractionHandler>();
 		GameObject startGo = make("Start", root.transform, Vector3.zero);
-		HGIEGRJSOFGH start = startGo.AddComponent<HGIEGRJSOFGH>();
+		GameLauncher start = startGo.AddComponent<GameLauncher>();
 		startGo.AddComponent<RemoteJSONHelper>();
 
 		scene.darkBG = make("DarkBG", root.transform, Vector3.zero);
@@ -133,7 +133,7 @@ public static class Program
 	static void Main()
 	{
 		CrystalHitScene scene = buildScene();
-		RemoteJSONHelper remote = HGIEGRJSOFGH.getInstance().GetComponent<RemoteJSONHelper>();
+		RemoteJSONHelper remote = GameLauncher.getInstance().GetComponent<RemoteJSONHelper>();
 		run(2);
 		if (remote.adsConf != null)
 		{

@@ -312,10 +312,10 @@ internal class Config : NSObject {
     {
 
         string s;
-        if (getInstance().multiLan[HGIEGRJSOFGH.getLangugeName()].ContainsKey(str))
+        if (getInstance().multiLan[GameLauncher.getLangugeName()].ContainsKey(str))
         {
 
-            s = getInstance().multiLan[HGIEGRJSOFGH.getLangugeName()][str];
+            s = getInstance().multiLan[GameLauncher.getLangugeName()][str];
 
         }
         else

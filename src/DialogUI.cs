@@ -66,10 +66,10 @@ public class DialogUI : CC3Node {
 		float delayTime = 0.75f;
 
 		if (words [1].isEqualToString ("A")) {
-			bg.GetComponent<Image>().sprite = HGIEGRJSOFGH.getInstance().spriteSheetsDic["dialogbig"];
+			bg.GetComponent<Image>().sprite = GameLauncher.getInstance().spriteSheetsDic["dialogbig"];
 			delayTime = 1.25f;
 		} else {
-			bg.GetComponent<Image>().sprite = HGIEGRJSOFGH.getInstance().spriteSheetsDic["dialogsmall"];
+			bg.GetComponent<Image>().sprite = GameLauncher.getInstance().spriteSheetsDic["dialogsmall"];
 		}
 
 		// A small bubble lasts 0.4+0.75+0.2+0.2 = 1.55s per line and a big one 2.05s. The callback

@@ -326,7 +326,7 @@ public class ZENNEMEXItemFlowChapterScene : CC3Node, IDisableControl, IProtocolO
 		Image chapAbove = CrystalHitScene.getInstance ().backDropAbove.GetComponent<Image> ();
 
 		CharpterSelect cs = this.chapterSelects [index].GetComponent<CharpterSelect> ();
-		chapBelow.sprite = HGIEGRJSOFGH.getInstance ().spriteSheetsDic [cs.bgName];
+		chapBelow.sprite = GameLauncher.getInstance ().spriteSheetsDic [cs.bgName];
 
 		//get offset progress
 		float offsetProg = (-CrystalHitScene.getInstance ().mainCamera.transform.localPosition.z
@@ -342,7 +342,7 @@ public class ZENNEMEXItemFlowChapterScene : CC3Node, IDisableControl, IProtocolO
 			index = Mathf.Max (0, index);
 		}
 		cs = this.chapterSelects [index].GetComponent<CharpterSelect> ();
-		chapAbove.sprite = HGIEGRJSOFGH.getInstance ().spriteSheetsDic [cs.bgName];
+		chapAbove.sprite = GameLauncher.getInstance ().spriteSheetsDic [cs.bgName];
 
 		chapAbove.color = new Color (1, 1, 1, Mathf.Abs (offsetProg));
 	}
@@ -414,7 +414,7 @@ public class ZENNEMEXItemFlowChapterScene : CC3Node, IDisableControl, IProtocolO
 		CrystalHitScene.getInstance ().temCharName = chosenOne.fileName;
 
 		//own them 
-		HGIEGRJSOFGH.getInstance ().showMessage ("unlockcharacter");
+		GameLauncher.getInstance ().showMessage ("unlockcharacter");
 
 		// Ownership is written as soon as the card is shown, so closing without selecting still
 		// keeps the character.

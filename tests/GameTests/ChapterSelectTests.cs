@@ -93,7 +93,7 @@ public class ChapterSelectTests : GameTest
 		Assert.Equal("Bolt", text(chapters.charaName));
 		Assert.Equal("12", text(chapters.maxEnNum));
 		Assert.Equal("+10%", text(chapters.speedPercentText));
-		Assert.Equal("New character unlocked!", HGIEGRJSOFGH.getInstance().message.text);
+		Assert.Equal("New character unlocked!", GameLauncher.getInstance().message.text);
 		Assert.Equal(100, model.getIntData(ZENNEMEXGameModel.kHaveCharacterNameKeyPrefix + "C12"));
 
 		frames(1);

@@ -44,7 +44,7 @@ public abstract class GameTest
 
 	protected static ZENNEMEXItemFlowChapterScene chapters
 	{
-		get { return HGIEGRJSOFGH.getInstance().firstScene.GetComponent<ZENNEMEXItemFlowChapterScene>(); }
+		get { return GameLauncher.getInstance().firstScene.GetComponent<ZENNEMEXItemFlowChapterScene>(); }
 	}
 
 	protected static ZENNEMEXGameModel model

@@ -161,19 +161,19 @@ public class LevelTests : GameTest
 		Assert.Equal(0.8f, Config.getInstance().charaInfos[1].discount);
 		Assert.Equal("Chapitre 1", text(chapters.chapterSelects[0].GetComponent<CharpterSelect>().charTitle));
 		Application.systemLanguage = SystemLanguage.English;
-		HGIEGRJSOFGH.getInstance().showMessage("unlockcharacter");
-		Assert.True(HGIEGRJSOFGH.getInstance().message.gameObject.activeSelf);
-		Assert.Equal("New character unlocked!", HGIEGRJSOFGH.getInstance().message.text);
+		GameLauncher.getInstance().showMessage("unlockcharacter");
+		Assert.True(GameLauncher.getInstance().message.gameObject.activeSelf);
+		Assert.Equal("New character unlocked!", GameLauncher.getInstance().message.text);
 		Application.systemLanguage = SystemLanguage.French;
-		HGIEGRJSOFGH.getInstance().showMessage("unlockcharacter");
-		Assert.Equal("Nouveau personnage débloqué !", HGIEGRJSOFGH.getInstance().message.text);
+		GameLauncher.getInstance().showMessage("unlockcharacter");
+		Assert.Equal("Nouveau personnage débloqué !", GameLauncher.getInstance().message.text);
 
 		SystemLanguage[] system = { SystemLanguage.ChineseSimplified, SystemLanguage.ChineseTraditional, SystemLanguage.Japanese, SystemLanguage.Spanish, SystemLanguage.Korean, SystemLanguage.Unknown };
 		Languge[] table = { Languge.Chinese, Languge.TraditionalChinese, Languge.Japanese, Languge.Spanish, Languge.Korean, Languge.English };
 		for (int i = 0; i < system.Length; i++)
 		{
 			Application.systemLanguage = system[i];
-			Assert.Equal(table[i], HGIEGRJSOFGH.getLangugeName());
+			Assert.Equal(table[i], GameLauncher.getLangugeName());
 		}
 	}
 }

@@ -6,16 +6,16 @@ using UnityEngine.UI;
 /// The game's start: loads the tables, then the sprites and the sounds, unlocks the first chapter
 /// on a fresh save, asks for the remote config and shows the first scene.
 /// </summary>
-public class HGIEGRJSOFGH : MonoBehaviour, InitialTablesFinishMessageDelegate, InitialSoundManagerFinishMessageDelegate {
+public class GameLauncher : MonoBehaviour, InitialTablesFinishMessageDelegate, InitialSoundManagerFinishMessageDelegate {
 
 	public SceneContainer firstScene;
 	public Text message;
 	[HideInInspector]
 	public Dictionary<string, Sprite> spriteSheetsDic = new Dictionary<string, Sprite>();
 
-	private static HGIEGRJSOFGH INSTANCE = null;
+	private static GameLauncher INSTANCE = null;
 
-	public static HGIEGRJSOFGH getInstance() {
+	public static GameLauncher getInstance() {
 		return INSTANCE;
 	}
 
