@@ -69,7 +69,7 @@ public class Button3D : CC3Node,IProtocolOfUserInteraction {
 
 		//protocol object -> add delegate
 		if (UserInteractionHandler.getInstance() != null) {
-			UserInteractionHandler.getInstance ().addGestureDelegate (this,nameKey,0);
+			UserInteractionHandler.getInstance ().addGestureDelegate (this,nameKey,(int)JWGestureType.TAP);
 		}
 
 		// The gray-out only happens if a LowPolyShaderIni is found on this object or a child.

@@ -29,8 +29,7 @@ public class CC3MoveBy:CCActions{
 
 	public static CC3MoveBy actionWithDuration_moveBy (float dur, Vector3 amount3)
 	{
-		CC3MoveBy cCO = new CC3MoveBy (dur, amount3);
-		return cCO;
+		return new CC3MoveBy (dur, amount3);
 	}
 }
 
@@ -81,8 +80,7 @@ public class CC3ScaleTo : CCActions
 
 	public static CC3ScaleTo actionWithDuration_scaleTo (float dur, Vector3 amount3)
 	{
-		CC3ScaleTo cCO = new CC3ScaleTo (dur, amount3);
-		return cCO;
+		return new CC3ScaleTo (dur, amount3);
 	}
 }
 
@@ -112,8 +110,7 @@ public class CC3ScaleBy:CCActions
 
 	public static CC3ScaleBy actionWithDuration_scaleBy (float dur, Vector3 amount3)
 	{
-		CC3ScaleBy cCO = new CC3ScaleBy (dur, amount3);
-		return cCO;
+		return new CC3ScaleBy (dur, amount3);
 	}
 }
 
@@ -144,8 +141,7 @@ public class CC3RotateBy : CCActions
 
 	public static CC3RotateBy actionWithDuration_rotateBy (float dur, Vector3 amount3)
 	{
-		CC3RotateBy cCO = new CC3RotateBy (dur, amount3);
-		return cCO;
+		return new CC3RotateBy (dur, amount3);
 	}
 }
 
@@ -175,8 +171,7 @@ public class CC3RotateTo : CCActions
 
 	public static CC3RotateTo actionWithDuration_rotateTo (float dur, Vector3 amount3)
 	{
-		CC3RotateTo cCO = new CC3RotateTo (dur, amount3);
-		return cCO;
+		return new CC3RotateTo (dur, amount3);
 	}
 }
 
@@ -257,8 +252,7 @@ public class CCSequence : CCActions
 	}
 
 	public static CCSequence actionWithArray(NSMutableArray pas){
-		CCSequence res = actions (pas.data.ToArray());
-		return res;
+		return actions (pas.data.ToArray());
 	}
 }
 
@@ -444,8 +438,7 @@ public class CCDelayTime : CCActions {
 		amount = new Vector3( 0, 0, 0);
 	}
 	public static CCDelayTime actionWithDuration(float delay){
-		CCDelayTime res = new CCDelayTime (delay);
-		return res;
+		return new CCDelayTime (delay);
 	}
 }
 
@@ -454,7 +447,7 @@ public class CCCallFunc:CCActions{
 	public object target;
 	public string methodName;
 	public object[] paras;
-	public CCCallFunc(object tra, string mn, params object[] pas):base()
+	public CCCallFunc(object tra, string mn, params object[] pas)
 	{
 		actionType= 7;
 		target = tra;
@@ -476,8 +469,7 @@ public class CCCallFunc:CCActions{
 		
 	public static CCCallFunc actionWithTarget_selector_data (object tra, string mn, params object[] pas)
 	{
-		CCCallFunc cc = new CCCallFunc (tra, mn, pas);
-		return cc;
+		return new CCCallFunc (tra, mn, pas);
 	}
 
 }

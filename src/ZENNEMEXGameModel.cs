@@ -85,16 +85,8 @@ using UnityEngine;
 		}
 		
 		public int  getIntData(string str){
-            // GetInt returns 0 for a missing key and the boxed value is never null, so the check
-            // below never fires.
-            object re = PlayerPrefs.GetInt(getKeyWithVersion(str));
-
-            if (re == null)
-            {
-                return 0;
-            }
-
-            return (int)re;
+            // GetInt returns 0 for a missing key.
+            return PlayerPrefs.GetInt(getKeyWithVersion(str));
 		}
 		
 		public double  getDoubleData(string str){

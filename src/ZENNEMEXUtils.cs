@@ -36,7 +36,7 @@ public class ZENNEMEXUtils
 	}
 	public static int getCharpterIndexFromFullLevelID(int levelID){
 		// Inverse of getLevelFullIDfrom: id 33 gives chapter 2.
-		return (int)(levelID / 15);
+		return levelID / 15;
 	}
 	public static int getLevelInChapterFromFullLevelID (int levelID){
 		return levelID % 15;
@@ -188,7 +188,7 @@ public class ZENNEMEXUtils
 		// Digits are emitted from least significant and placed leftward; zero or negative numbers
 		// produce no sprites.
 		while (n >0) {
-			int nn = (int)(n / 10);
+			int nn = n / 10;
 			int dig = n - nn * 10;
 			n = nn;
 			CCSprite spp = CCSprite.spriteWithFile(nameP + dig + ".png");

@@ -12,7 +12,7 @@ public class closeThingBackGround : UIEvents {
 
 	public override void triggerEvent ()
 	{
-		((Button3D)CrystalHitScene.getInstance().thingBackGround.GetComponent<Button3D>()).enabled = false;
+		CrystalHitScene.getInstance().thingBackGround.GetComponent<Button3D>().enabled = false;
 	 	CrystalHitScene.getInstance().thingBackGround.SetActive(false);
 		CrystalHitScene.getInstance().showGameOverUi();
 	}
