@@ -16,9 +16,9 @@ public class DialogUI : CC3Node {
 		gameObject.SetActive(false);
 	}
 
-	public void showWord(FingerNPC npcss){
+	public void showWord(FingerNPC fingerNpc){
 
-		npc = npcss;
+		npc = fingerNpc;
 		wordIndex = 0;
 		
 		gameObject.SetActive(true);

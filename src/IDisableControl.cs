@@ -1,3 +1,3 @@
 public interface IDisableControl {
-	void setEnableControl(bool ss);
+	void setEnableControl(bool enable);
 }

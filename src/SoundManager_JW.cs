@@ -112,14 +112,14 @@ public class SoundManager_JW : MonoBehaviour
 	}
 	
 	//要播放非循环声音，播放完后将将该声音删除
-	IEnumerator removeSingletonSound(AudioSource test,float delayTime){
+	IEnumerator removeSingletonSound(AudioSource source,float delayTime){
 		yield return new WaitForSeconds(delayTime);
-		test.Stop();
+		source.Stop();
 		if (allLoopedSounds.ContainsKey(this.name))
 		{
 			allLoopedSounds.Remove(this.name);
 		}
-		Destroy(test);
+		Destroy(source);
 	}
 	//停掉一首循环播放曲子
 	public void stopLoopedSound(string name){

@@ -51,7 +51,7 @@ public class ZENNEMEXItemFlowChapterScene : CC3Node, IDisableControl, IProtocolO
 		if (ZENNEMEXGameModel.getInstance ().getIntData ("KZXFBKV873Y4RJUNFIGVADfdg43" + 4) <= 0) {
 			unlockC5Btn.SetActive (true);
 		}
-		SceneContainer scene = base.GetComponent<SceneContainer> ();
+		SceneContainer scene = GetComponent<SceneContainer> ();
 		scene.deles.Add (this.gameObject);
 
 		cameraStartZposOri = cameraStartZpos;
@@ -93,8 +93,6 @@ public class ZENNEMEXItemFlowChapterScene : CC3Node, IDisableControl, IProtocolO
 
 	public void gotoLastChapter ()
 	{
-		CharpterSelect cs = base.GetComponent<CharpterSelect> ();
-
 		if (this.selectItemIndex < 0 || this.isForceGoTo) {
 			this.desItemIndex = ZENNEMEXUtils.getNewChapid ();
 		} else {
@@ -125,15 +123,15 @@ public class ZENNEMEXItemFlowChapterScene : CC3Node, IDisableControl, IProtocolO
 		isForceGoTo = false;
 	}
 
-	public void setEnableControl (bool ss)
+	public void setEnableControl (bool enable)
 	{
-		if (ss) {
+		if (enable) {
 			this.enableControl ();
 		} else {
 			this.disableControl ();
 		}
 		// Enabling control also snaps the camera back to the last or newest chapter.
-		if (ss) {
+		if (enable) {
 			this.gotoLastChapter ();
 		}
 	}
@@ -361,9 +359,9 @@ public class ZENNEMEXItemFlowChapterScene : CC3Node, IDisableControl, IProtocolO
 		selectChapter.gogogo ();
 	}
 
-	public void showCharacterGift (UIEvents_SelectChapter sss)
+	public void showCharacterGift (UIEvents_SelectChapter chapterEvent)
 	{
-		selectChapter = sss;
+		selectChapter = chapterEvent;
 
 		chosenOne = null;
 		charaContainer.SetActive (true);
@@ -400,7 +398,7 @@ public class ZENNEMEXItemFlowChapterScene : CC3Node, IDisableControl, IProtocolO
 			Destroy (tran.gameObject);
 		}
 		MoveingNPC charNPC = MovingNPCLoader.loadMovingNpcByName (chosenOne.fileName, "Characters");
-		charNPC.transform.SetParent (charaContainer.transform.gameObject.transform);
+		charNPC.transform.SetParent (charaContainer.transform);
 		charNPC.transform.localPosition = new Vector3 (0, 0, 0);
 		charNPC.transform.localEulerAngles = new Vector3 (0, 0, 0);
 		charNPC.transform.localScale = new Vector3 (1, 1, 1);

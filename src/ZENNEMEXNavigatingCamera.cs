@@ -46,7 +46,7 @@ public class ZENNEMEXNavigatingCamera :CC3Node
 		}
 	}
 	Vector3 tempLoc;
-	Vector3 disss;
+	Vector3 moveStep;
 	Vector3 tempSpeed;
 	public float speedLimit = 9999;
 	Vector3 lastSpeed = new Vector3 (0, 0, 0);
@@ -86,10 +86,10 @@ public class ZENNEMEXNavigatingCamera :CC3Node
 		// the camera.
 		if (!Vector3.zero.Equals(cameraSpeed)) {
 			tempSpeed = Vector3.ClampMagnitude(cameraSpeed, speedLimit);
-			disss.x = tempSpeed.x * time * desCameraLocationSpeedFactor;
-			disss.y = tempSpeed.y * time * desCameraLocationSpeedFactor;
-			disss.z = tempSpeed.z * time * desCameraLocationSpeedFactor;
-			tempLoc = location + disss;
+			moveStep.x = tempSpeed.x * time * desCameraLocationSpeedFactor;
+			moveStep.y = tempSpeed.y * time * desCameraLocationSpeedFactor;
+			moveStep.z = tempSpeed.z * time * desCameraLocationSpeedFactor;
+			tempLoc = location + moveStep;
 			// Z is clamped after the step, so x and y still move when z is at a limit.
 			if (limitZMin != -9999) {
 				tempLoc.z = Mathf.Max (limitZMin, tempLoc.z);
