@@ -201,8 +201,8 @@ internal class Config : NSObject {
 		NSMutableDictionary tempDic = NSMutableDictionary.alloc().init();
 		NSMutableArray arrSub = JWExtensions.componentsSeparatedByString(config, ",");
 		foreach (string tmp in arrSub){
-			NSMutableArray alo = JWExtensions.componentsSeparatedByString(tmp, ":");
-			tempDic.setObject_forKey(NSNumber.numberWithInt(JWExtensions.intValue(alo.objectAtIndex(1))), NSNumber.numberWithInt(JWExtensions.intValue(alo.objectAtIndex(0))));
+			NSMutableArray pair = JWExtensions.componentsSeparatedByString(tmp, ":");
+			tempDic.setObject_forKey(NSNumber.numberWithInt(JWExtensions.intValue(pair.objectAtIndex(1))), NSNumber.numberWithInt(JWExtensions.intValue(pair.objectAtIndex(0))));
 		}
 		return tempDic;
 	}
@@ -219,12 +219,12 @@ internal class Config : NSObject {
 
 		NSMutableArray arrSub = JWExtensions.componentsSeparatedByString(para, ",");
 		foreach (string tmp in arrSub){
-			NSMutableArray alo = JWExtensions.componentsSeparatedByString(tmp, ":");
-			if (alo.count < 2) {
+			NSMutableArray pair = JWExtensions.componentsSeparatedByString(tmp, ":");
+			if (pair.count < 2) {
 				return null;
 			}
-			int killNum = JWExtensions.intValue(alo.objectAtIndex(0));//killNum:weight
-			int weight = JWExtensions.intValue(alo.objectAtIndex(1));
+			int killNum = JWExtensions.intValue(pair.objectAtIndex(0));//killNum:weight
+			int weight = JWExtensions.intValue(pair.objectAtIndex(1));
 			NSMutableDictionary orderDic = NSMutableDictionary.alloc().init();
 			orderDic.setObject_forKey(NSNumber.numberWithInt(weight), NSNumber.numberWithInt(killNum));
 			arrayWithDic.addObject(orderDic);

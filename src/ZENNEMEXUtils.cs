@@ -52,24 +52,24 @@ public class ZENNEMEXUtils
 		}
 		return 0;
 	}
-	static Image testE;
-	static Text testT;
-	static SpriteRenderer testSP;
+	static Image renderImage;
+	static Text renderText;
+	static SpriteRenderer renderSprite;
 	/// <summary>
 	/// Toggles Image, Text and SpriteRenderer on the node and all descendants without deactivating
 	/// objects.
 	/// </summary>
 	public static void showOrHideRender(Transform parent, bool isShow){
-		testE = parent.GetComponent<Image>();
-		testT = parent.GetComponent<Text>();
-		testSP = parent.GetComponent<SpriteRenderer>();
-		if(testE != null)
-			testE.enabled = isShow;
+		renderImage = parent.GetComponent<Image>();
+		renderText = parent.GetComponent<Text>();
+		renderSprite = parent.GetComponent<SpriteRenderer>();
+		if(renderImage != null)
+			renderImage.enabled = isShow;
 		
-		if(testT != null)
-			testT.enabled = isShow;
-		if(testSP != null)
-			testSP.enabled = isShow;
+		if(renderText != null)
+			renderText.enabled = isShow;
+		if(renderSprite != null)
+			renderSprite.enabled = isShow;
 		if(parent.childCount > 0){
 			foreach (Transform child in parent){
 				showOrHideRender(child,isShow);
@@ -131,9 +131,9 @@ public class ZENNEMEXUtils
 		if (mll != null) {
 			re = mll.npc;
 		}else{
-			MoveingNPC mll2 = go.GetComponent<MoveingNPC> ();
-			if (mll2 != null) {
-				re = mll2;
+			MoveingNPC npc = go.GetComponent<MoveingNPC> ();
+			if (npc != null) {
+				re = npc;
 			}
 		}
 		return re;
